@@ -141,7 +141,7 @@ public class feedbackManager : MonoBehaviour {
         string smartWords = "feedback@studio.example";
         string b = MyEscapeURL("FEEDBACK/SUGGESTION");
         // The device block is added under the user text so each message carries the model and OS.
-        string c = MyEscapeURL("Name: " + nameText.text.ToString() + "\n\nAge: " + ageText.text.ToString() + "\n\nFeedback: " + feedbackText.text.ToString() + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
+        string c = MyEscapeURL("Name: " + nameText.text.ToString() + "\n\nEmail: " + emailText.text.ToString() + "\n\nAge: " + ageText.text.ToString() + "\n\nFeedback: " + feedbackText.text.ToString() + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
         Application.OpenURL("mailto:" + smartWords + "?subject=" + b + "&body=" + c);
         // The form closes right after handing the mail off. Nothing checks whether any mail app
         // opened.

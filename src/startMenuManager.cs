@@ -53,20 +53,21 @@ public class startMenuManager : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("welcomeClip") == 0)
         {
+            StartCoroutine("PlayAfter", 1f);
             PlayerPrefs.SetInt("welcomeClip", 1);            
         }
 
-        // announcerVolume values: 2 puts the tick at x 0.038, 1 puts it at 0.262, and 0 (never
+        // announcerVolume values: 2 puts the tick at x 0.262, 1 puts it at 0.038, and 0 (never
         // set) leaves it where the scene placed it.
         if (PlayerPrefs.GetInt("announcerVolume") == 2)
         {
-            tickImg.transform.localPosition = new Vector3(0.038f, -0.125f, -1.16f);
+            tickImg.transform.localPosition = new Vector3(0.262f, -0.125f, -1.16f);
             announcerAudioValue = 2;
         }
 
         if (PlayerPrefs.GetInt("announcerVolume") == 1)
         {
-            tickImg.transform.localPosition = new Vector3(0.262f, -0.125f, -1.16f);
+            tickImg.transform.localPosition = new Vector3(0.038f, -0.125f, -1.16f);
             announcerAudioValue = 1;
         }
         // The clip plays only for value 2. Nothing in this class sets 5.
@@ -221,8 +222,6 @@ public class startMenuManager : MonoBehaviour {
         if (announcerAudioValue == 2)
         {
             announcerAudioValue = 1;
-            // These tick positions are the reverse of the ones in Start and openInfoScreen for the
-            // same value.
             tickImg.transform.localPosition = new Vector3(0.038f, -0.125f, -1.16f); 
             PlayerPrefs.SetInt("announcerVolume", 1);
         }

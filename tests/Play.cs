@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>Plays the game through the host, as the start command does.</summary>
+public static class Play
+{
+    public static void Start(string scene, params string[] commands)
+    {
+        Host.Start(scene);
+        Run(commands);
+    }
+
+    public static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Host.Run(command);
+        }
+    }
+
+    /// <summary>Runs the commands and tells whether any of them printed that line.</summary>
+    public static bool Prints(string line, params string[] commands)
+    {
+        Host.Lines.Clear();
+        Run(commands);
+        return Host.Lines.Contains(line);
+    }
+
+    public static T Get<T>(string path)
+    {
+        GameObject o = Host.Find(path);
+        return o == null ? default(T) : o.GetComponent<T>();
+    }
+
+    public static string Text(string path)
+    {
+        return Get<tk2dTextMesh>(path).text;
+    }
+
+    public static bool Shown(string path)
+    {
+        return Host.Find(path) != null;
+    }
+}
