@@ -37,7 +37,7 @@ public static class Host
                 {
                     if (i > 0)
                     {
-                        PlayerLoop.Frame();
+                        Frame();
                     }
                     Click(arg[i].ToString());
                 }
@@ -48,7 +48,7 @@ public static class Host
             case "wait":
                 for (int i = 1; i < Math.Round(float.Parse(arg) / Time.deltaTime); i++)
                 {
-                    PlayerLoop.Frame();
+                    Frame();
                 }
                 break;
             case "show":
@@ -67,7 +67,18 @@ public static class Host
                 Print("host: unknown command " + words[0]);
                 return;
         }
+        Frame();
+    }
+
+    /// <summary>One frame; when it loads a scene, that scene's first frame too.</summary>
+    private static void Frame()
+    {
+        int loads = PlayerLoop.LoadCount;
         PlayerLoop.Frame();
+        if (PlayerLoop.LoadCount != loads)
+        {
+            Frame();
+        }
     }
 
     private static void Print(string line)
@@ -83,8 +94,12 @@ public static class Host
     public static GameObject Find(string path)
     {
         string[] names = path.Split('/');
-        string name = names[names.Length - 1];
-        return PlayerLoop.Active().Find(o => o.name == name && (names.Length == 1 || (o.transform.parent != null && o.transform.parent.name == names[0])));
+        return PlayerLoop.Active().Find(o => Matches(o.transform, names, names.Length - 1));
+    }
+
+    private static bool Matches(Transform t, string[] names, int last)
+    {
+        return t != null && t.name == names[last] && (last == 0 || Matches(t.parent, names, last - 1));
     }
 
     /// <summary>A tap: the enabled button, the UI item, the pointer click handlers, then OnTouchBegan.</summary>

@@ -17,7 +17,9 @@ public static partial class Scenes
             case "StartMenu":
                 return StartMenu;
             case "LevelSelectScreen":
-                return () => { };
+                return LevelSelectScreen;
+            case "5yroldstest":
+                return GameScene;
         }
         return null;
     }
@@ -76,6 +78,17 @@ public static partial class Scenes
         return o;
     }
 
+    /// <summary>A hidden dialog holding one button for each method.</summary>
+    private static GameObject Dialog(string name, GameObject target, params string[] methods)
+    {
+        GameObject dialog = Obj(name, null, false);
+        foreach (string method in methods)
+        {
+            Button(method, dialog, target, method);
+        }
+        return dialog;
+    }
+
     private static string[] Blank(int count)
     {
         return Enumerable.Repeat("", count).ToArray();
@@ -95,13 +108,9 @@ public static partial class Scenes
             Button(method, null, camera, method);
         }
 
-        menu.closeMenu = Obj("quitDialog", null, false);
-        Button("quitGameYes", menu.closeMenu, camera, "quitGameYes");
-        Button("quitGameNo", menu.closeMenu, camera, "quitGameNo");
+        menu.closeMenu = Dialog("quitDialog", camera, "quitGameYes", "quitGameNo");
 
-        menu.infoScreen = Obj("infoScreen", null, false);
-        Button("updateAnnouncerAudio", menu.infoScreen, camera, "updateAnnouncerAudio");
-        Button("closeInfoScreen", menu.infoScreen, camera, "closeInfoScreen");
+        menu.infoScreen = Dialog("infoScreen", camera, "updateAnnouncerAudio", "closeInfoScreen");
         menu.tickImg = Sprite("tickImg", menu.infoScreen, "tick").gameObject;
         menu.tickImg.transform.localPosition = new Vector3(0.262f, -0.125f, -1.16f);
 

@@ -217,8 +217,8 @@ public class GameSceneManager : MonoBehaviour {
         gameOverScreenCorrectWords[currentWordCounter - 1].text = wordString[currentWordCounter - 1];
         gameOverScreenWordMeaning[currentWordCounter - 1].text = wordMeaningString[currentWordCounter - 1];
 
-        gameOverScreenCorrectWrongIndicator[currentWordCounter - 1].SetSprite("tick");
-        correctWrongUIarray[currentWordCounter-1].SetSprite("tick");
+        gameOverScreenCorrectWrongIndicator[currentWordCounter - 1].SetSprite(newUIcollection, "wrongt2");
+        correctWrongUIarray[currentWordCounter-1].SetSprite(newUIcollection, "wrongt2");
         correctWrongUIarray[currentWordCounter-1].gameObject.SetActive(true);
         textMesh.Text = string.Empty;
         AudioSource.PlayClipAtPoint(wrongAnswerSound, transform.position, 0.1f);

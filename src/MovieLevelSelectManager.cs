@@ -250,6 +250,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
         PlayerPrefs.SetString("levelNameSelected", levelName);
 
         PlayerPrefs.SetInt("packNumber", receivedPackNumber);
+        PlayerPrefs.SetString("currentLevel", "5yroldstest");
         loadingScene.SetActive(true);
 
         // The level scene loads after a fixed 5-second delay while the loading screen is shown.

@@ -26,6 +26,8 @@ namespace UnityEngine
         /// <summary>Scene names by build index.</summary>
         public static string[] BuildScenes = new string[0];
         public static bool HasQuit { get; internal set; }
+        /// <summary>How many scenes have been loaded.</summary>
+        public static int LoadCount { get; private set; }
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Routine> routines = new List<Routine>();
@@ -132,6 +134,7 @@ namespace UnityEngine
             routines.Clear();
             invokes.Clear();
             build();
+            LoadCount++;
             Output("== scene " + name);
         }
 

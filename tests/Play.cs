@@ -40,4 +40,30 @@ public static class Play
     {
         return Host.Find(path) != null;
     }
+
+    public static MonoBehaviour Manager()
+    {
+        return Host.Find("Main Camera").GetComponents<MonoBehaviour>()[0];
+    }
+
+    /// <summary>Starts a movie level as the level select screen leaves it.</summary>
+    public static void Level(string movie, int level)
+    {
+        Host.Start("StartMenu");
+        PlayerPrefs.SetInt("levelNumberSelected", level);
+        PlayerPrefs.SetString("levelNameSelected", movie);
+        PlayerPrefs.SetString("currentLevel", "5yroldstest");
+        Run("scene 5yroldstest");
+    }
+
+    /// <summary>Submits the first right words of the level as written and the rest misspelled.</summary>
+    public static void Finish(int right)
+    {
+        dynamic game = Manager();
+        for (int i = 0; i < 14; i++)
+        {
+            game.textMesh.Text = i < right ? game.wordString[i].Trim() : "zz";
+            Run("click selectWord");
+        }
+    }
 }
