@@ -126,10 +126,11 @@ public static partial class Scenes
         }
         GameObject marks = Obj("marks", null);
         game.correctWrongUIarray = Enumerable.Range(1, 14).Select(n => Sprite("mark" + n, marks, "tick", false)).ToArray();
-        foreach (string method in new[] { "selectWord", "deleteWord", "clueBtn", "backBtn", "homeBtn", "rate", "tip" })
+        foreach (string method in new[] { "selectWord", "deleteWord", "backBtn", "homeBtn", "rate", "tip" })
         {
             Button(method, null, camera, method);
         }
+        Button("clueBtn", null, camera, "clueBtn").tag = "clueBtn";
         game.backBtnObject = Dialog("backDialog", camera, "backBtnYes", "backBtnNo");
         game.homeBtnObject = Dialog("homeDialog", camera, "homeBtnYes", "homeBtnNo");
 

@@ -19,7 +19,18 @@ public static partial class Scenes
             case "LevelSelectScreen":
                 return LevelSelectScreen;
             case "5yroldstest":
+            case "Ocean":
+            case "Space":
                 return GameScene;
+            case "TopicSelect":
+                return TopicSelect;
+            case "MisspelledSelect":
+                return MisspelledSelect;
+        }
+        int level;
+        if (name.StartsWith("MSLVL") && int.TryParse(name.Substring(5), out level) && level >= 1 && level <= 25)
+        {
+            return () => MisspelledLevel(level);
         }
         return null;
     }

@@ -109,9 +109,9 @@ public class NewLevelSelectManager : MonoBehaviour {
                         
             correctAnsCountObject[a].GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + (a + 1).ToString()) + "/14";
 
-            // A score above 10 of 14 opens this level and the next one. For example, 11/14 on
-            // level 3 unlocks level 4.
-            if (PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + (a + 1).ToString()) > 10)
+            // A score of 10 or more of 14 opens this level and the next one. For example, 10/14
+            // on level 3 unlocks level 4.
+            if (PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + (a + 1).ToString()) >= 10)
             {
                 lockObject[a].gameObject.SetActive(false);
                 buttonsList[a].GetComponent<tk2dButton>().enabled = true;
@@ -146,6 +146,7 @@ public class NewLevelSelectManager : MonoBehaviour {
         PlayerPrefs.SetInt("levelNumberSelected", int.Parse(other));
 
         PlayerPrefs.SetString("levelNameSelected", levelName);
+        PlayerPrefs.SetString("currentLevel", levelName);
 
 
         Application.LoadLevel(levelName);

@@ -50,8 +50,7 @@ public class levelSelectManager1 : MonoBehaviour {
 
         MSlevelsUnlocked = PlayerPrefs.GetInt("MSLVLunlockNEW3");   
 
-        // Only 15 stars are hidden here, while the loop below can show up to 25.
-        for (int a = 0; a < 15; a++)
+        for (int a = 0; a < 25; a++)
         {
             starTracker[a].gameObject.SetActive(false);
         }

@@ -56,6 +56,15 @@ public static class Play
         Run("scene 5yroldstest");
     }
 
+    /// <summary>Starts a misspelled-words level as the misspelled select screen leaves it.</summary>
+    public static void Misspelled(int level)
+    {
+        Host.Start("StartMenu");
+        PlayerPrefs.SetString("currentLevel", "MSLVL" + level);
+        PlayerPrefs.SetInt("currentLevelINT", level);
+        Run("scene MSLVL" + level);
+    }
+
     /// <summary>Submits the first right words of the level as written and the rest misspelled.</summary>
     public static void Finish(int right)
     {
