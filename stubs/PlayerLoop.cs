@@ -42,7 +42,7 @@ namespace UnityEngine
         }
 
         /// <summary>Every object in hierarchy order, roots in the order they were made.</summary>
-        public static List<GameObject> All()
+        private static List<GameObject> All()
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject root in objects.Where(o => o.transform.parent == null))
