@@ -132,7 +132,7 @@ public static partial class Scenes
         {
             Button(digit.ToString(), ageKeys, null, "DoSomething").AddComponent<findObj>();
         }
-        Button("ageDelWord", menu.ageRequestWindow, camera, "delWord");
+        Button("delWord", menu.ageRequestWindow, camera, "delWord");
         Button("sendAgeBtn", menu.ageRequestWindow, camera, "sendAgeBtn");
         Button("closeAgeRequest", menu.ageRequestWindow, camera, "closeAgeRequest");
 

@@ -67,7 +67,7 @@ public class StartMenuTests
     [Fact]
     public void AgeWindowTypesDeletesAndMailsTheAgeWithTheDevice()
     {
-        Play.Start("StartMenu", "type 75", "click ageDelWord");
+        Play.Start("StartMenu", "type 75", "click delWord");
         Assert.Equal("7", Play.Text("ageText"));
 
         Play.Run("click sendAgeBtn");
@@ -94,7 +94,7 @@ public class StartMenuTests
         Play.Start("StartMenu");
         Play.Get<tk2dTextMesh>("ageText").text = "75 ";
 
-        Play.Run("click ageDelWord");
+        Play.Run("click delWord");
 
         Assert.Equal("7", Play.Text("ageText"));
     }
