@@ -155,7 +155,7 @@ public static partial class Scenes
         }
         Button("closeFeedback", menu.feedbackWindow, camera, "closeFeedback");
         GameObject feedbackKeys = Obj("feedbackKeys", menu.feedbackWindow);
-        foreach (char key in "abcdefghijklmnopqrstuvwxyz0123456789@.")
+        foreach (char key in "abcdefghijklmnopqrstuvwxyz0123456789@. ")
         {
             Button(key.ToString(), feedbackKeys, menu.feedbackWindow, "DoSomething");
         }

@@ -155,11 +155,11 @@ public class GameSceneManager : MonoBehaviour {
                
             }
         }
-        if (Input.GetKeyDown(KeyCode.RightShift))
+        if (Input.GetKeyDown(KeyCode.RightShift) && currentWordCounter < 15)
         {
             testCorrectAnswer();
         }
-        if (Input.GetKeyDown(KeyCode.LeftShift))
+        if (Input.GetKeyDown(KeyCode.LeftShift) && currentWordCounter < 15)
         {
             testWrongAnswer();
         }
@@ -337,9 +337,7 @@ public class GameSceneManager : MonoBehaviour {
 	private void deleteWord(){
 		if(textMesh.Text.Length>0){
 			string tempWord = textMesh.Text;
-			// Removes from the trimmed length on, dropping the last non-space character and any
-			// trailing spaces, e.g. "cat " becomes "ca".
-			textMesh.Text = tempWord.Remove(tempWord.Trim().Length-1);	
+			textMesh.Text = tempWord.Remove(tempWord.Length-1);	
 		}
 	}
 

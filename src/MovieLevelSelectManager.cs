@@ -115,11 +115,14 @@ public class MovieLevelSelectManager : MonoBehaviour {
         if (Input.GetKeyDown(KeyCode.N))
         { 
             PlayerPrefs.SetInt("starcount",10);
+            totalStarsAvailable = PlayerPrefs.GetInt("starcount");
             starTrackerCountDisplayText.text = "X " + totalStarsAvailable.ToString();
         }
         if (Input.GetKeyDown(KeyCode.M))
         {
             PlayerPrefs.SetInt("starcount", 0);
+            totalStarsAvailable = PlayerPrefs.GetInt("starcount");
+            starTrackerCountDisplayText.text = "X " + totalStarsAvailable.ToString();
         }
         if (Input.GetKeyDown(KeyCode.B))
         {
@@ -152,7 +155,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
 
     /// <summary>
     /// Hides the lock overlay (first grandchild) on every movie button whose pref key
-    /// "&lt;name&gt;movieUnlock" is 1; buttons are never re-locked here.
+    /// "&lt;name&gt;movieUnlock" is 1 and shows it on every other one.
     /// </summary>
     public void updateUnlockedMovies()
     {
@@ -168,6 +171,10 @@ public class MovieLevelSelectManager : MonoBehaviour {
             
 
             movieButtonsList[i].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
+            }
+            else
+            {
+                movieButtonsList[i].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
             }
 
         }
@@ -388,9 +395,10 @@ public class MovieLevelSelectManager : MonoBehaviour {
     {
         for (int i = 0; i < MoviePackLevelCount[receivedPackNumber]; i++)
         {
-            // Re-fetches the button references since loadMovieList may run again after buttons
-            // were deactivated.
+            // Re-fetches the button references and shows them again, since loadMovieList may run
+            // again after buttons were deactivated.
             movieButtonsList[i] = movieListObject.transform.GetChild(0).transform.GetChild(0).transform.FindChild("BasicButton" + (i + 1).ToString()).gameObject;
+            movieButtonsList[i].SetActive(true);
             
             if (movieButtonsList[i].transform.GetChild(0).transform.GetChild(1).GetComponent<tk2dTextMesh>() != null)
             {

@@ -106,12 +106,12 @@ public GameObject globalClueCountText;
         {
             backBtnObject.SetActive(true);
         }
-        if (Input.GetKeyDown(KeyCode.RightShift))
+        if (Input.GetKeyDown(KeyCode.RightShift) && currentWordCounter < 15)
         {
             testCorrectAnswer();
         }
 
-        if (Input.GetKeyDown(KeyCode.LeftShift))
+        if (Input.GetKeyDown(KeyCode.LeftShift) && currentWordCounter < 15)
         {
             testWrongAnswer();
         }
@@ -245,7 +245,7 @@ public GameObject globalClueCountText;
 
             LevelClearedText.SetActive(true);
             LevelFailedText.SetActive(false);
-            nextLevelButton.SetActive(false);
+            nextLevelButton.SetActive(currentLevelINT < 25);
             Debug.Log(currentLevelINT);
             Debug.Log(PlayerPrefs.GetInt("MSLVLunlockNEW3"));
             
@@ -296,9 +296,7 @@ public GameObject globalClueCountText;
         {
             
             string str = textMesh.Text;
-            // Trim before measuring drops trailing spaces along with the last letter, e.g. "cat "
-            // becomes "ca".
-            textMesh.Text = str.Remove(str.Trim().Length - 1);
+            textMesh.Text = str.Remove(str.Length - 1);
         }
     }
 
@@ -410,6 +408,8 @@ public GameObject globalClueCountText;
     void nextLevel()
     {
         int tempLevel = currentLevelINT+1;
+        PlayerPrefs.SetString("currentLevel", "MSLVL" + tempLevel);
+        PlayerPrefs.SetInt("currentLevelINT", tempLevel);
         Application.LoadLevel("MSLVL"+tempLevel);
     }
     

@@ -155,7 +155,8 @@ public class NewLevelSelectManager : MonoBehaviour {
 
 
     /// <summary>
-    /// Returns all 25 slots to the locked state so the next topic starts from nothing.
+    /// Returns all 25 slots to the locked state so the next topic starts from nothing. Level 1
+    /// is never shown with a lock.
     /// </summary>
     public void newLevelBackBtn()
     {
@@ -165,6 +166,7 @@ public class NewLevelSelectManager : MonoBehaviour {
             lockObject[a].gameObject.SetActive(true);
             buttonsList[a].GetComponent<tk2dButton>().enabled = false;
         }
+        lockObject[0].gameObject.SetActive(false);
     }
 
     public void resetAllData()

@@ -72,9 +72,7 @@ public class feedbackManager : MonoBehaviour {
     {
         if (typingtext.Length > 0)
         {
-            // Remove cuts from the trimmed length minus one. With trailing spaces this removes
-            // more than one character, so "ab " becomes "a".
-            typingtext = typingtext.Remove(typingtext.Trim().Length - 1);
+            typingtext = typingtext.Remove(typingtext.Length - 1);
 
             if (nameBtnB)
             {

@@ -102,7 +102,7 @@ public class MisspelledTests
         Play.Run("click retryLevel");
         Play.Finish(14);
         Assert.True(Play.Shown("cleared"));
-        Assert.False(Play.Shown("nextLevel"));
+        Assert.True(Play.Shown("nextLevel"));
         Assert.Equal(2, PlayerPrefs.GetInt("MSLVLunlockNEW3"));
         Assert.Equal(1, PlayerPrefs.GetInt("starcount"));
 

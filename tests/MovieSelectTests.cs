@@ -42,6 +42,14 @@ public class MovieSelectTests
 
         Play.Run("click BackBtn", "click pack0");
         Assert.Equal(10, PlayerPrefs.GetInt("starcount"));
+
+        // A smaller pack hides BasicButton2; a larger one opened after it shows it again.
+        int[] counts = Play.Get<MovieLevelSelectManager>("Main Camera").MoviePackLevelCount;
+        counts[0] = 1;
+        Play.Run("click BackBtn", "click pack0");
+        counts[0] = 2;
+        Play.Run("click BackBtn", "click pack0");
+        Assert.True(Play.Shown("BasicButton2"));
     }
 
     [Fact]

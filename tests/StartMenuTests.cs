@@ -128,13 +128,13 @@ public class StartMenuTests
         Assert.Equal(0f, Play.Get<Transform>("baseHolder2").position.y);
 
         Play.Run("click nameBtn", "type ann", "click emailBtn", "type a@b.c", "click ageBtn", "type 7",
-            "click feedbackBtn", "type fun", "click delWord");
+            "click feedbackBtn", "type  fun", "click delWord");
         Assert.False(Play.Shown("nameHint"));
-        Assert.Equal("fu", Play.Text("feedbackText"));
+        Assert.Equal(" fu", Play.Text("feedbackText"));
 
         Play.Run("click sendBtn");
         string mail = Host.Lines.Last();
-        Assert.Contains("Name%3a%20ann%0a%0aEmail%3a%20a%40b.c%0a%0aAge%3a%207%0a%0aFeedback%3a%20fu%0a", mail);
+        Assert.Contains("Name%3a%20ann%0a%0aEmail%3a%20a%40b.c%0a%0aAge%3a%207%0a%0aFeedback%3a%20%20fu%0a", mail);
         Assert.False(Play.Shown("feedbackWindow"));
         Play.Run("click openFeedback", "click closeFeedback");
         Assert.False(Play.Shown("feedbackWindow"));

@@ -50,6 +50,7 @@ public class TopicTests
         OceanTopic(14, 14);
         Play.Run("click newLevelBackBtn");
 
+        Assert.False(Play.Shown("lock1"));
         Assert.True(Play.Shown("lock2"));
         Assert.True(Play.Shown("lock3"));
         Assert.False(Play.Shown("star1"));
