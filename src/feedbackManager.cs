@@ -136,11 +136,11 @@ public class feedbackManager : MonoBehaviour {
 
     public void sendBtn()
     {
-        string smartWords = "feedback@studio.example";
-        string b = MyEscapeURL("FEEDBACK/SUGGESTION");
+        string email = "feedback@studio.example";
+        string subject = MyEscapeURL("FEEDBACK/SUGGESTION");
         // The device block is added under the user text so each message carries the model and OS.
-        string c = MyEscapeURL("Name: " + nameText.text.ToString() + "\n\nEmail: " + emailText.text.ToString() + "\n\nAge: " + ageText.text.ToString() + "\n\nFeedback: " + feedbackText.text.ToString() + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
-        Application.OpenURL("mailto:" + smartWords + "?subject=" + b + "&body=" + c);
+        string body = MyEscapeURL("Name: " + nameText.text + "\n\nEmail: " + emailText.text + "\n\nAge: " + ageText.text + "\n\nFeedback: " + feedbackText.text + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
+        Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
         // The form closes right after handing the mail off. Nothing checks whether any mail app
         // opened.
         gameObject.SetActive(false);
@@ -157,18 +157,14 @@ public class feedbackManager : MonoBehaviour {
 
     public void restoreLastPos()
     {
-        Vector3 a = baseHolder2.position;
-        a = baseHolder2LastPos;
-        baseHolder2.position = a;
+        baseHolder2.position = baseHolder2LastPos;
         keyboardclosedBool = false;
     }
 
     public void keyboardclosed()
     {
         Debug.Log("keyboardclosed");
-        Vector3 a = baseHolder2.position;
-        a = baseHolder2StartPos;
-        baseHolder2.position = a;
+        baseHolder2.position = baseHolder2StartPos;
     }
 
     public void resetmoveup()

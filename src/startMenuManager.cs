@@ -99,7 +99,7 @@ public class startMenuManager : MonoBehaviour {
             rateApp.color = tempColor;
 
             // Clearing the flag restarts the cycle, so the label keeps blinking.
-            if (rateApp.color.a >= 1) { alphaFade = false; };
+            if (rateApp.color.a >= 1) { alphaFade = false; }
 
         }
         if(Input.GetKeyDown(KeyCode.Escape))
@@ -187,10 +187,10 @@ public class startMenuManager : MonoBehaviour {
         PlayerPrefs.SetInt("agerequestwindow", 1);
         ageRequestWindow.SetActive(false);
 
-        string smartWords = "feedback@studio.example";
-        string b = MyEscapeURL("MY AGE FOR LEVELS/CONTENTGENERATION/SUGGESTION");
-        string c = MyEscapeURL("Age: " + ageText.text.ToString() + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
-        Application.OpenURL("mailto:" + smartWords + "?subject=" + b + "&body=" + c);
+        string email = "feedback@studio.example";
+        string subject = MyEscapeURL("MY AGE FOR LEVELS/CONTENTGENERATION/SUGGESTION");
+        string body = MyEscapeURL("Age: " + ageText.text + "\n\n\n\n\n\n________\n\nPlease Do Not Modify This\n\nModel: " + SystemInfo.deviceModel + "\n\nOS: " + SystemInfo.operatingSystem + "\n\n________");
+        Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
     }
 
     private string MyEscapeURL(string url)
