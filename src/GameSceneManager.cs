@@ -110,13 +110,11 @@ public class GameSceneManager : MonoBehaviour {
             string iMeaningPath = "MoviePack" + receivedPackNumber + "/" + receivedLevelName.Trim() + "/" + "L" + receivedLevelNum.ToString() + "/" + receivedLevelName.Trim() + "meaning";
             TextAsset iLevelPrn = Resources.Load(iLevelPath) as TextAsset;
             TextAsset iMeaningPrn = Resources.Load(iMeaningPath) as TextAsset;
-            string xLevelPrn = iLevelPrn.ToString();
             // Splitting on '\n' leaves any '\r' on each line, which is why words are trimmed
             // before comparing or building paths. Both files need at least 14 lines, and the
             // inspector arrays need 14 slots.
-            var iLevelPrnByLine = xLevelPrn.Split('\n');
-            string xMeaningPrn = iMeaningPrn.ToString();
-            var iMeaningPrnByLine = xMeaningPrn.Split('\n');
+            var iLevelPrnByLine = iLevelPrn.ToString().Split('\n');
+            var iMeaningPrnByLine = iMeaningPrn.ToString().Split('\n');
             for (int i = 0; i < 14; i++)
             {
                 wordString[i] = iLevelPrnByLine[i];
@@ -206,14 +204,14 @@ public class GameSceneManager : MonoBehaviour {
         currentWordCounter++;
         if (currentWordCounter < 15)
         {
-            currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = currentWordCounter.ToString();
+            currentWordCountIndicator.text = currentWordCounter.ToString();
         }
                 
     }
     void testWrongAnswer()
     {
         //to update gameOverscreen with the actual words.
-        gameOverScreenUserWords[currentWordCounter - 1].text = userInputWord[currentWordCounter - 1].ToString();
+        gameOverScreenUserWords[currentWordCounter - 1].text = userInputWord[currentWordCounter - 1];
         gameOverScreenCorrectWords[currentWordCounter - 1].text = wordString[currentWordCounter - 1];
         gameOverScreenWordMeaning[currentWordCounter - 1].text = wordMeaningString[currentWordCounter - 1];
 
@@ -225,7 +223,7 @@ public class GameSceneManager : MonoBehaviour {
         currentWordCounter++;
         if (currentWordCounter < 15)
         {
-            currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = currentWordCounter.ToString();
+            currentWordCountIndicator.text = currentWordCounter.ToString();
         } 
     }
 
@@ -239,7 +237,7 @@ public class GameSceneManager : MonoBehaviour {
             gameOverScreenUserWords[currentWordCounter - 1].text = textMesh.Text.ToLower();
             gameOverScreenCorrectWords[currentWordCounter - 1].text = wordString[currentWordCounter - 1];
             gameOverScreenWordMeaning[currentWordCounter - 1].text = wordMeaningString[currentWordCounter - 1];
-            userInputWord[currentWordCounter - 1] = textMesh.Text.ToString();
+            userInputWord[currentWordCounter - 1] = textMesh.Text;
             // Only the typed text is lower-cased, so stored words must already be lower case to
             // match.
             if (wordString[currentWordCounter - 1].Trim() == textMesh.Text.ToLower())
@@ -281,27 +279,27 @@ public class GameSceneManager : MonoBehaviour {
         {
             clueBtn();
         }
-        currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = currentWordCounter.ToString() + " / 14";
+        currentWordCountIndicator.text = currentWordCounter.ToString() + " / 14";
 	}
    
     void levelComplete()
     {
         // Keys are per level name and number, e.g. "AnimalsCorrectAnswerCount3".
-        string iLevelCoreectAnswerCount = receivedLevelName + "CorrectAnswerCount" + receivedLevelNum.ToString();
+        string iLevelCorrectAnswerCount = receivedLevelName + "CorrectAnswerCount" + receivedLevelNum.ToString();
         string iLevelStar = receivedLevelName + "LevelStarValue" + receivedLevelNum.ToString();
-        Debug.Log(iLevelCoreectAnswerCount);
+        Debug.Log(iLevelCorrectAnswerCount);
         // A stored 0 counts as unset. Otherwise the best is replaced only by an equal or higher
         // score.
-        if (PlayerPrefs.GetInt(iLevelCoreectAnswerCount) != 0)
+        if (PlayerPrefs.GetInt(iLevelCorrectAnswerCount) != 0)
         {
-            if (totalCorrectAnswers >= PlayerPrefs.GetInt(iLevelCoreectAnswerCount))
+            if (totalCorrectAnswers >= PlayerPrefs.GetInt(iLevelCorrectAnswerCount))
             {
-                PlayerPrefs.SetInt(iLevelCoreectAnswerCount, totalCorrectAnswers);
+                PlayerPrefs.SetInt(iLevelCorrectAnswerCount, totalCorrectAnswers);
             }
         }
         else
         {
-            PlayerPrefs.SetInt(iLevelCoreectAnswerCount, totalCorrectAnswers);
+            PlayerPrefs.SetInt(iLevelCorrectAnswerCount, totalCorrectAnswers);
         }
         // 10 of the 14 words clears the level.
         if (totalCorrectAnswers >= 10)
@@ -331,13 +329,12 @@ public class GameSceneManager : MonoBehaviour {
         }
         gameOverScreenCorrectAnswerCount.text = totalCorrectAnswers.ToString();
         AudioSource.PlayClipAtPoint(levelCompleteSound, transform.position, 0.5f);
-        gameOverScreen.gameObject.SetActive(true);
+        gameOverScreen.SetActive(true);
         SA_Singleton<AndroidAdMobController>.instance.ShowInterstitialAd();
     }
 	private void deleteWord(){
 		if(textMesh.Text.Length>0){
-			string tempWord = textMesh.Text;
-			textMesh.Text = tempWord.Remove(tempWord.Length-1);	
+			textMesh.Text = textMesh.Text.Remove(textMesh.Text.Length-1);	
 		}
 	}
 

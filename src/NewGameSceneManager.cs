@@ -147,13 +147,13 @@ public GameObject globalClueCountText;
         currentWordCounter++;
         if (currentWordCounter < 15)
         {
-            currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = (currentWordCounter).ToString();
+            currentWordCountIndicator.text = currentWordCounter.ToString();
         }
     }
     
     void testWrongAnswer()
     {
-        gameOverScreenUserWords[currentWordCounter - 1].text = userInputWord[currentWordCounter - 1].ToString();
+        gameOverScreenUserWords[currentWordCounter - 1].text = userInputWord[currentWordCounter - 1];
         gameOverScreenCorrectWords[currentWordCounter - 1].text = wordString[currentWordCounter - 1];
         gameOverScreenWordMeaning[currentWordCounter - 1].text = wordMeaningString[currentWordCounter - 1];
         gameOverScreenCorrectWrongIndicator[currentWordCounter-1].SetSprite("error");
@@ -164,7 +164,7 @@ public GameObject globalClueCountText;
         currentWordCounter++;
         if (currentWordCounter < 15)
         {
-            currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = (currentWordCounter).ToString();
+            currentWordCountIndicator.text = currentWordCounter.ToString();
         }
     }
     void selectWord()
@@ -179,7 +179,7 @@ public GameObject globalClueCountText;
             gameOverScreenUserWords[currentWordCounter - 1].text = textMesh.Text.ToLower();
             gameOverScreenCorrectWords[currentWordCounter-1].text = wordString[currentWordCounter-1];
             gameOverScreenWordMeaning[currentWordCounter-1].text = wordMeaningString[currentWordCounter-1];
-            userInputWord[currentWordCounter - 1] = textMesh.Text.ToString();
+            userInputWord[currentWordCounter - 1] = textMesh.Text;
             
             // Only the typed text is lower-cased, so the entries in wordString must already be
             // lower case to ever match.
@@ -214,7 +214,7 @@ public GameObject globalClueCountText;
             updateGameOver = true;
         }
 
-        currentWordCountIndicator.GetComponent<tk2dTextMesh>().text = (currentWordCounter).ToString();
+        currentWordCountIndicator.text = currentWordCounter.ToString();
 
     }
 
@@ -283,10 +283,10 @@ public GameObject globalClueCountText;
             }
         }
 
-        gameOverScreenCorrectAnswerCount.text = (totalCorrectAnswers).ToString();
+        gameOverScreenCorrectAnswerCount.text = totalCorrectAnswers.ToString();
 
         AudioSource.PlayClipAtPoint(levelCompleteSound, transform.position);
-        gameOverScreen.gameObject.SetActive(true);
+        gameOverScreen.SetActive(true);
         }
 
 
@@ -294,9 +294,7 @@ public GameObject globalClueCountText;
     {
         if (textMesh.Text.Length > 0)
         {
-            
-            string str = textMesh.Text;
-            textMesh.Text = str.Remove(str.Length - 1);
+            textMesh.Text = textMesh.Text.Remove(textMesh.Text.Length - 1);
         }
     }
 
@@ -334,7 +332,7 @@ public GameObject globalClueCountText;
     
 
 	void clueBtn(){
-       GameObject.FindGameObjectWithTag("clueBtn").gameObject.SendMessage("clueBtnEventAdSupported");
+       GameObject.FindGameObjectWithTag("clueBtn").SendMessage("clueBtnEventAdSupported");
         if (globalClueCount == 0)
         {
             globalClueCountText.GetComponent<tk2dTextMesh>().text = "+";
@@ -347,7 +345,7 @@ public GameObject globalClueCountText;
         if(globalClueCount >= 1 && clueCountDecreaseBool == true)
         {
             globalClueCount--;
-            globalClueCountText.GetComponent<tk2dTextMesh>().text = (globalClueCount).ToString();
+            globalClueCountText.GetComponent<tk2dTextMesh>().text = globalClueCount.ToString();
             clueCountDecreaseBool = false;
             // Restarts the reveal from one character so a new clue does not continue an earlier
             // animation.
@@ -390,7 +388,7 @@ public GameObject globalClueCountText;
         {
             
             globalClueCount = 3;
-            globalClueCountText.GetComponent<tk2dTextMesh>().text = (globalClueCount).ToString();
+            globalClueCountText.GetComponent<tk2dTextMesh>().text = globalClueCount.ToString();
             PlayerPrefs.SetInt("globalClueCount", globalClueCount);
             clueCountDecreaseBool = true;
 
@@ -407,10 +405,10 @@ public GameObject globalClueCountText;
     }
     void nextLevel()
     {
-        int tempLevel = currentLevelINT+1;
-        PlayerPrefs.SetString("currentLevel", "MSLVL" + tempLevel);
-        PlayerPrefs.SetInt("currentLevelINT", tempLevel);
-        Application.LoadLevel("MSLVL"+tempLevel);
+        int nextLevelINT = currentLevelINT+1;
+        PlayerPrefs.SetString("currentLevel", "MSLVL" + nextLevelINT);
+        PlayerPrefs.SetInt("currentLevelINT", nextLevelINT);
+        Application.LoadLevel("MSLVL"+nextLevelINT);
     }
     
     void DoSomething(tk2dUIItem thingThatCalledMe)
