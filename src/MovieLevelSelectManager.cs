@@ -93,7 +93,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
         // grandchild; renaming or reordering the hierarchy breaks this.
         for (int i = 0; i < 10; i++)
         {
-       movieButtonsList[i] = movieListObject.transform.GetChild(0).transform.GetChild(0).transform.FindChild("BasicButton"+ (i+1).ToString()).gameObject;
+       movieButtonsList[i] = movieListObject.transform.GetChild(0).GetChild(0).FindChild("BasicButton"+ (i+1).ToString()).gameObject;
         }
 
         
@@ -141,7 +141,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
     public void increaseStars(int val)
     {
         int totalStars = PlayerPrefs.GetInt("starcount");
-        totalStars += System.Convert.ToInt32(val);
+        totalStars += val;
         PlayerPrefs.SetInt("starcount", totalStars);
         totalStarsAvailable = PlayerPrefs.GetInt("starcount");
         starTrackerCountDisplayText.text = "X " + totalStarsAvailable.ToString();
@@ -170,11 +170,11 @@ public class MovieLevelSelectManager : MonoBehaviour {
 
             
 
-            movieButtonsList[i].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(false);
+            movieButtonsList[i].transform.GetChild(0).GetChild(0).gameObject.SetActive(false);
             }
             else
             {
-                movieButtonsList[i].transform.GetChild(0).transform.GetChild(0).gameObject.SetActive(true);
+                movieButtonsList[i].transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
             }
 
         }
@@ -281,7 +281,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
             totalStarsAvailable = PlayerPrefs.GetInt("starcount");
             starTrackerCountDisplayText.text = "X " + totalStarsAvailable.ToString();
 
-            GameObject.FindGameObjectWithTag("MainCamera").gameObject.GetComponent<AudioSource>().Stop();
+            GameObject.FindGameObjectWithTag("MainCamera").GetComponent<AudioSource>().Stop();
             AudioSource.PlayClipAtPoint(starsIntroAudioClip, transform.position);
             PlayerPrefs.SetInt("firstTime", 1);
 
@@ -297,20 +297,18 @@ public class MovieLevelSelectManager : MonoBehaviour {
         // Each pack folder needs both MoviesName and MoviePrefsName with at least
         // MoviePackLevelCount lines, one movie per line in the same order.
         TextAsset txt = Resources.Load("MoviePack"+receivedPackNumber+"/MoviesName") as TextAsset;
-        string content = txt.ToString();
-        string[] lines = content.Split('\n');
+        string[] lines = txt.ToString().Split('\n');
 
         for (int i = 0; i < MoviePackLevelCount[receivedPackNumber]; i++)
         {
-            movieNameList.SetValue(lines[i], i);
+            movieNameList[i] = lines[i];
         }
-        TextAsset txt1 = Resources.Load("MoviePack" + receivedPackNumber + "/MoviePrefsName") as TextAsset;
-        string content1 = txt1.ToString();
-        string[] lines1 = content1.Split('\n');
+        TextAsset prefsTxt = Resources.Load("MoviePack" + receivedPackNumber + "/MoviePrefsName") as TextAsset;
+        string[] prefsLines = prefsTxt.ToString().Split('\n');
 
         for (int i = 0; i < MoviePackLevelCount[receivedPackNumber]; i++)
         {
-            moviePrefsList.SetValue(lines1[i], i);
+            moviePrefsList[i] = prefsLines[i];
         }
 
         UpdateButtonNamesBasedOnSelectedPack();
@@ -323,7 +321,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
         for (int i = MoviePackLevelCount[receivedPackNumber]; i < 10; i++)
         {
 
-            movieButtonsList[i].gameObject.SetActive(false);
+            movieButtonsList[i].SetActive(false);
 
         }
         
@@ -333,22 +331,22 @@ public class MovieLevelSelectManager : MonoBehaviour {
     /// <summary>
     /// Movie numbers are 1-based from the buttons, hence the "- 1" on every list lookup.
     /// </summary>
-    public void selectMovie(object other)
+    public void selectMovie(object movieNumber)
     {
-        selectedMovieNumber = System.Convert.ToInt32(other);
-        selectedMovieForUnlock = moviePrefsList[System.Convert.ToInt32(other) - 1].Trim();
+        selectedMovieNumber = System.Convert.ToInt32(movieNumber);
+        selectedMovieForUnlock = moviePrefsList[selectedMovieNumber - 1].Trim();
 
         AudioSource.PlayClipAtPoint(whooshSound, transform.position);
 
         // Locked movie: offers the unlock dialog when the player can pay 10 stars, otherwise the
         // not-enough-stars dialog.
-        if (PlayerPrefs.GetInt(moviePrefsList[System.Convert.ToInt32(other) - 1].Trim()+"movieUnlock") == 0)
+        if (PlayerPrefs.GetInt(moviePrefsList[selectedMovieNumber - 1].Trim()+"movieUnlock") == 0)
         {
             Debug.LogWarning(levelName + "------------");
             if (totalStarsAvailable >= 10)
             {
-                unlockMovieName.text = movieNameList[System.Convert.ToInt32(other) - 1];
-                unlockMovieName2.text = movieNameList[System.Convert.ToInt32(other) - 1];
+                unlockMovieName.text = movieNameList[selectedMovieNumber - 1];
+                unlockMovieName2.text = movieNameList[selectedMovieNumber - 1];
                 unlockMenuUI.SetActive(true);
             }
             else
@@ -362,7 +360,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
             movieListObject.SetActive(false);
             levelPackObject.SetActive(true);
 
-            levelName = moviePrefsList[System.Convert.ToInt32(other) - 1];
+            levelName = moviePrefsList[selectedMovieNumber - 1];
             Debug.LogWarning(levelName);
             StartCoroutine("moveLevelsObjToPosition");
             buttonsList[1].GetComponent<tk2dButton>().enabled = true;
@@ -375,7 +373,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
                 Debug.LogError(PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + i.ToString()));
                 Debug.Log(i);
                 buttonsList[1].GetComponent<tk2dButton>().enabled = true;
-                correctAnsCountObject[i].GetComponent<tk2dTextMesh>().text = (PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + i.ToString())).ToString() + "/14";
+                correctAnsCountObject[i].GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + i.ToString()).ToString() + "/14";
                 if (PlayerPrefs.GetInt(levelName + "CorrectAnswerCount" + i.ToString()) >= 10 && i <= 14)
                 {
                     lockObject[i + 1].gameObject.SetActive(false);
@@ -397,12 +395,12 @@ public class MovieLevelSelectManager : MonoBehaviour {
         {
             // Re-fetches the button references and shows them again, since loadMovieList may run
             // again after buttons were deactivated.
-            movieButtonsList[i] = movieListObject.transform.GetChild(0).transform.GetChild(0).transform.FindChild("BasicButton" + (i + 1).ToString()).gameObject;
+            movieButtonsList[i] = movieListObject.transform.GetChild(0).GetChild(0).FindChild("BasicButton" + (i + 1).ToString()).gameObject;
             movieButtonsList[i].SetActive(true);
             
-            if (movieButtonsList[i].transform.GetChild(0).transform.GetChild(1).GetComponent<tk2dTextMesh>() != null)
+            if (movieButtonsList[i].transform.GetChild(0).GetChild(1).GetComponent<tk2dTextMesh>() != null)
             {
-                movieButtonsList[i].transform.GetChild(0).transform.GetChild(1).GetComponent<tk2dTextMesh>().text = movieNameList[i];
+                movieButtonsList[i].transform.GetChild(0).GetChild(1).GetComponent<tk2dTextMesh>().text = movieNameList[i];
             }
             
         }
@@ -413,9 +411,9 @@ public class MovieLevelSelectManager : MonoBehaviour {
     {
         // Exact float comparison works because MoveTowards lands exactly on the target once within
         // one step.
-        while (modeSelectGameObject.transform.position.x != modeSelectEndPos.transform.position.x)
+        while (modeSelectGameObject.transform.position.x != modeSelectEndPos.position.x)
         {
-            modeSelectGameObject.transform.position = Vector3.MoveTowards(modeSelectGameObject.transform.position, new Vector3(modeSelectEndPos.transform.position.x, modeSelectGameObject.transform.position.y, modeSelectGameObject.transform.position.z), 5 * Time.deltaTime);
+            modeSelectGameObject.transform.position = Vector3.MoveTowards(modeSelectGameObject.transform.position, new Vector3(modeSelectEndPos.position.x, modeSelectGameObject.transform.position.y, modeSelectGameObject.transform.position.z), 5 * Time.deltaTime);
             yield return null;
         }
         StopCoroutine("moveMoviesListObjToPosition");
@@ -466,7 +464,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
 
         for (int i = 1; i <= 15; i++)
         {
-            buttonsList[i] = newLevelSelectMenu.transform.FindChild("Sprite" + (i).ToString()).gameObject;
+            buttonsList[i] = newLevelSelectMenu.transform.FindChild("Sprite" + i.ToString()).gameObject;
             buttonsList[i].SetActive(true);
 
             starObject[i] = buttonsList[i].transform.GetChild(1);
