@@ -13,7 +13,7 @@ public class Rotate : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Scaled by frame time for 100 degrees per second, e.g. about 1.67 per frame at 60 fps.
-		angle.y += Time.deltaTime * (100);
+		angle.y += Time.deltaTime * 100;
 		transform.eulerAngles = angle;
 	}
 }

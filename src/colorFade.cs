@@ -11,7 +11,7 @@ public class colorFade : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        textColor = gameObject.transform.GetChild(0).transform.FindChild("TextW");
+        textColor = transform.GetChild(0).FindChild("TextW");
 	}
 	
 	// Update is called once per frame
@@ -40,12 +40,12 @@ public class colorFade : MonoBehaviour {
         fadeColorBool = true;
         // Bumps the child up by 0.15, and resetPos takes it back down 0.2 s later. Calling blink
         // again within that time adds another bump before the first is undone.
-        gameObject.transform.GetChild(0).transform.localPosition = new Vector3(gameObject.transform.GetChild(0).transform.localPosition.x, gameObject.transform.GetChild(0).transform.localPosition.y + 0.15f, gameObject.transform.GetChild(0).transform.localPosition.z);
+        transform.GetChild(0).localPosition = new Vector3(transform.GetChild(0).localPosition.x, transform.GetChild(0).localPosition.y + 0.15f, transform.GetChild(0).localPosition.z);
         Invoke("resetPos", 0.2f);
     }
 
     public void resetPos()
     {
-        gameObject.transform.GetChild(0).transform.localPosition = new Vector3(gameObject.transform.GetChild(0).transform.localPosition.x, gameObject.transform.GetChild(0).transform.localPosition.y - 0.15f, gameObject.transform.GetChild(0).transform.localPosition.z);
+        transform.GetChild(0).localPosition = new Vector3(transform.GetChild(0).localPosition.x, transform.GetChild(0).localPosition.y - 0.15f, transform.GetChild(0).localPosition.z);
     }
 }

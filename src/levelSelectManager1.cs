@@ -61,7 +61,7 @@ public class levelSelectManager1 : MonoBehaviour {
         }
         for (int a = 0; a < MSlevelsUnlocked; a++)
         {
-            buttons[a].gameObject.GetComponent<tk2dButton>().enabled = true;
+            buttons[a].enabled = true;
             lockTracker[a].gameObject.SetActive(false);
         }
 
