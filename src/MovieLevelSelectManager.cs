@@ -190,9 +190,9 @@ public class MovieLevelSelectManager : MonoBehaviour {
     /// Single entry point for the unlock dialogs; the string picks the action, and several branches
     /// may run on one call only if strings matched twice, which they cannot.
     /// </summary>
-    public void unlockMenu(string other)
+    public void unlockMenu(string action)
     {
-        if (other == "dismissUIcancel")
+        if (action == "dismissUIcancel")
         {
             unlockMenuDismissUI.SetActive(false);
             AudioSource.PlayClipAtPoint(cancelSound, transform.position);
@@ -200,7 +200,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
         }
 
 
-        if (other == "unlockcompleted")
+        if (action == "unlockcompleted")
         {
             AudioSource.PlayClipAtPoint(unlockSound, transform.position);
             // Spending happens only here: marks the movie unlocked and takes 10 stars, e.g. 23
@@ -218,7 +218,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
         }
 
 
-        if (other == "closeUnlockUI")
+        if (action == "closeUnlockUI")
         {
             unlockMenuUI.SetActive(false);
             AudioSource.PlayClipAtPoint(whooshSound, transform.position);
@@ -226,7 +226,7 @@ public class MovieLevelSelectManager : MonoBehaviour {
 
         }
         Debug.Log("____________ other");
-        if (other == "unlockCompletedContinue")
+        if (action == "unlockCompletedContinue")
         {
             unlockMenuCompletedUI.SetActive(false);
             AudioSource.PlayClipAtPoint(whooshSound, transform.position);
@@ -250,10 +250,10 @@ public class MovieLevelSelectManager : MonoBehaviour {
     /// Level button handler; the argument must parse as an int, and the selection is stored in
     /// PlayerPrefs for the level scene to read after load.
     /// </summary>
-    public void button(string other)
+    public void button(string levelNumber)
     {
-        Debug.Log(levelName + "-" + int.Parse(other));
-        PlayerPrefs.SetInt("levelNumberSelected", int.Parse(other));
+        Debug.Log(levelName + "-" + int.Parse(levelNumber));
+        PlayerPrefs.SetInt("levelNumberSelected", int.Parse(levelNumber));
         PlayerPrefs.SetString("levelNameSelected", levelName);
 
         PlayerPrefs.SetInt("packNumber", receivedPackNumber);

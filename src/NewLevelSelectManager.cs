@@ -89,12 +89,12 @@ public class NewLevelSelectManager : MonoBehaviour {
         }
     }
 
-    public void selectTopic(string other)
+    public void selectTopic(string topicIndex)
     {
         // The topic index is used both as a level name and as a display count. The same int.Parse
         // value must fit levelNameList and buttonsDisplayCount.
-        levelName = levelNameList[int.Parse(other)];
-        getpackButtons(int.Parse(other));
+        levelName = levelNameList[int.Parse(topicIndex)];
+        getpackButtons(int.Parse(topicIndex));
         // Slides the menu in from the left. It needs the menu to start at a negative x, or the
         // move does nothing.
         StartCoroutine("moveLevelsObjToPosition");
@@ -103,7 +103,7 @@ public class NewLevelSelectManager : MonoBehaviour {
         
         // Scores are read from PlayerPrefs under the key levelName + "CorrectAnswerCount" + n,
         // with n counted from 1. A missing key reads as 0.
-        for (int a = 0; a < buttonsDisplayCount[int.Parse(other)]; a++)
+        for (int a = 0; a < buttonsDisplayCount[int.Parse(topicIndex)]; a++)
         {
             buttonsList[0].GetComponent<tk2dButton>().enabled = true;
                         
@@ -137,13 +137,13 @@ public class NewLevelSelectManager : MonoBehaviour {
         
     }
 
-    public void button(string other)
+    public void button(string levelNumber)
     {
-        Debug.Log(other + Time.time);
+        Debug.Log(levelNumber + Time.time);
 
         // The scene that loads reads both the level number and the topic name from PlayerPrefs, so
         // they must be saved before LoadLevel.
-        PlayerPrefs.SetInt("levelNumberSelected", int.Parse(other));
+        PlayerPrefs.SetInt("levelNumberSelected", int.Parse(levelNumber));
 
         PlayerPrefs.SetString("levelNameSelected", levelName);
         PlayerPrefs.SetString("currentLevel", levelName);
@@ -266,15 +266,15 @@ public class NewLevelSelectManager : MonoBehaviour {
         }
     }
 
-    public void getpackButtons(int other)
+    public void getpackButtons(int topicIndex)
     {
         for (int a = 0; a < 25; a++)
         {
             buttonsList[a].SetActive(false);
         }
-        // Only the first buttonsDisplayCount[other] buttons stay visible. That count must not
+        // Only the first buttonsDisplayCount[topicIndex] buttons stay visible. That count must not
         // exceed 25.
-        for (int a = 0; a < buttonsDisplayCount[other]; a++)
+        for (int a = 0; a < buttonsDisplayCount[topicIndex]; a++)
         {
             buttonsList[a].SetActive(true);
         }

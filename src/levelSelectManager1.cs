@@ -172,19 +172,19 @@ public class levelSelectManager1 : MonoBehaviour {
 
     }
 
-    IEnumerator MSLevelLoad(int other)
+    IEnumerator MSLevelLoad(int levelNumber)
     {
         loadingScreen.SetActive(true);
         // The loading screen is shown for a fixed 5 seconds before the scene loads.
         yield return new WaitForSeconds(5.0f);
 
         // The scene must be named "MSLVL" followed by the number without padding, such as MSLVL3.
-        PlayerPrefs.SetString("currentLevel", "MSLVL" + other);
-        PlayerPrefs.SetInt("currentLevelINT", other);
-        Application.LoadLevel("MSLVL" + other);
+        PlayerPrefs.SetString("currentLevel", "MSLVL" + levelNumber);
+        PlayerPrefs.SetInt("currentLevelINT", levelNumber);
+        Application.LoadLevel("MSLVL" + levelNumber);
     }
 
-    void button(string other)
+    void button(string levelNumber)
     {
         if (gameMode == "easy")
         {
@@ -193,7 +193,7 @@ public class levelSelectManager1 : MonoBehaviour {
         {
             // The coroutine is started by name, which lets the int reach MSLevelLoad as its
             // argument.
-            StartCoroutine("MSLevelLoad", int.Parse(other));
+            StartCoroutine("MSLevelLoad", int.Parse(levelNumber));
         }
     }
 }
